@@ -1,0 +1,37 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class menu_music : MonoBehaviour
+{
+    /// <summary>
+    /// Counts Awake calls across scene loads. Only the first instance plays and survives scene
+    /// changes.
+    /// </summary>
+    static int x=0;
+    static GameObject me = null;
+
+    void Awake()
+
+    {Shader.WarmupAllShaders();
+        if (x == 0)
+        {
+            me = gameObject;
+            me.GetComponent<AudioSource>().Play();
+            DontDestroyOnLoad(me);
+        }
+
+        x = x + 1;
+    }
+
+    void OnLevelWasLoaded(int level)
+    {
+        // Build indexes above 7 stop the menu music and reset the counter so a later menu can
+        // start it again.
+        if (level > 7)
+        {
+            Destroy(me);
+            x = 0;
+            Destroy(gameObject);
+        }
+    }
+}
