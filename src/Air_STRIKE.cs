@@ -24,13 +24,12 @@ public class Air_STRIKE : MonoBehaviour {
         StartCoroutine(aiming ());
     }
     // Use this for initialization
-    void Start () {
+    void Awake () {
         scope = transform.GetChild (0).transform;
         scope.gameObject.SetActive (false);
         explosion_effect = scope.GetChild (0).gameObject;
         player = GameObject.FindGameObjectWithTag ("Player").transform;
         ad_src = GetComponent<AudioSource> ();
-        StartCoroutine (aiming ());
     }
    IEnumerator aiming () {
         ad_src.clip = voice_warning;
