@@ -192,7 +192,8 @@ public class MOVER : MonoBehaviour {
 		transform.rotation = Quaternion.Slerp(transform.rotation, rotation, rot_speed * Time.deltaTime);
 	}
 	IEnumerator speed_adder () {
-		while (vc.maxSpeedForward==vc.maxSpeedForward-20f)
+		float reduced=vc.maxSpeedForward;
+		while (vc.maxSpeedForward==reduced)
 		{
 		yield return new WaitForSeconds(60f);
 		vc.maxSpeedForward=vc.maxSpeedForward+20f;

@@ -30,6 +30,7 @@ if(wayPoints[wayPoints.Length-1]==null)
       {
            bousole.gameObject.SetActive(false);
             Destroy(gameObject);
+            return;
         }
 	
 
@@ -54,6 +55,7 @@ money_script.transactions(wayPoints[currentPoint].gameObject.tag);
 	{		if(wayPoints[wayPoints.Length-1]!=null)
 {
    		Destroy(wayPoints[currentPoint] );
+        if(currentPoint==wayPoints.Length-1) { return; }
         currentPoint++;
     targetPosition = wayPoints[currentPoint].transform.position;
 	 wayPoints[currentPoint].SetActive(true);

@@ -33,9 +33,7 @@ static int bonus_trans=200;
                 current_money = current_money + bonus_trans; 
                 break;
         }
-        if(deal=="police_car") { current_money = current_money + police_car_trans;
-            stars_scripts.penality = stars_scripts.penality + 1; }
-        total_game_money = total_game_money + current_money;
+        total_game_money = current_money;
         // Shows this game's running amount zero-padded to eight digits.
         if (money_text != null) { money_text.text = "" + current_money.ToString("00000000") + " $"; }
 

@@ -34,6 +34,7 @@ namespace EVP
             float throttle = Mathf.Clamp(throttleInput, -1f, 1f), push = maxDriveForce / rb.mass * dt;
             if (throttle > 0f && s < maxSpeedForward) s = Mathf.Min(s + push * throttle, maxSpeedForward);
             if (throttle < 0f && s > -maxSpeedReverse) s = Mathf.Max(s + push * throttle, -maxSpeedReverse);
+            if (s > maxSpeedForward) s = Mathf.MoveTowards(s, maxSpeedForward, push);
             s = Mathf.MoveTowards(s, 0f, maxBrakeForce / rb.mass * Mathf.Clamp01(brakeInput) * dt);
             transform.Rotate(0f, Mathf.Clamp(steerInput, -1f, 1f) * turnRate * Mathf.Clamp(s / 5f, -1f, 1f) * dt, 0f);
             Vector3 heading = transform.forward;

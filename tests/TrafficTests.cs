@@ -2,8 +2,6 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 public class TrafficTests
 {
     public TrafficTests() { Engine.Reset(); }
