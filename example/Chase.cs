@@ -83,10 +83,11 @@ public class Chase
         c.stars.cl_normal = new Color(0.5f, 0.5f, 0.5f);
         c.stars.cl_chase = new Color(1f, 0.8f, 0f);
         c.stars.helicopter = Node("Helicopter", c.level.transform, new Vector3(0f, 30f, -150f), false);
-        c.stars.helicopter.tag = "Police";
-        Body(c.stars.helicopter, 2000f, new Vector3(4f, 3f, 8f)).useGravity = false;
+        Rigidbody heli_body = Body(c.stars.helicopter, 2000f, new Vector3(4f, 3f, 8f));
+        heli_body.useGravity = false;
+        heli_body.drag = 1f;
         var heli = c.stars.helicopter.AddComponent<helicopter_ai_phy>();
-        heli.speed = 1000;
+        heli.speed = 20;
         heli.rotation_speed = 2f;
 
         var strike = Node("Air strike", stars.transform, default, false);

@@ -12,15 +12,14 @@ public class get_the_car : MonoBehaviour
     {
         agent = GetComponent<NavMeshAgent>();
         player = GameObject.FindGameObjectWithTag("Player");
-        // Read once, so later changes to car_speed never affect the chase check.
-        pl_spd=player.GetComponent<Turbo_manager>().car_speed;
     }
 
     // Update is called once per frame
     void LateUpdate()
     {
         dst = Vector3.Distance(player.transform.position, transform.position);
-        // Chases only while the player is within 25 units and that speed is below 15.
+        pl_spd=player.GetComponent<Turbo_manager>().car_speed;
+        // Chases only while the player is within 25 units and slower than 15.
         if (dst < 25&& pl_spd<15) { agent.SetDestination(player.transform.position); }
 
 
