@@ -33,7 +33,7 @@ public class intro_anim : MonoBehaviour
         if (Vector3.Distance(transform.position, aw_pos) >= 0.5f ) {
             // Steps one unit per physics tick along its forward, then re-aims, until it is within
             // 0.5 units.
-            transform.Translate(transform.forward);
+            transform.Translate(Vector3.forward);
             transform.LookAt(aw_pos);
         }
     }

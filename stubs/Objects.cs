@@ -133,7 +133,6 @@ namespace UnityEngine
         public new string name { get => gameObject.name; set => gameObject.name = value; }
         public string tag { get => gameObject.tag; set => gameObject.tag = value; }
         public T GetComponent<T>() => gameObject.GetComponent<T>();
-        public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
 
         internal virtual Component Copy()
         {
@@ -208,7 +207,6 @@ namespace UnityEngine
         }
         public Vector3 forward => rotation * Vector3.forward;
         public Vector3 up => rotation * Vector3.up;
-        public Vector3 right => rotation * Vector3.right;
 
         public Transform parent { get => parentTransform; set => SetParent(value); }
         public Transform root => parentTransform is null ? this : parentTransform.root;

@@ -60,14 +60,6 @@ namespace UnityEngine
         internal override float radius => Math.Max(size.x, Math.Max(size.y, size.z)) / 2f;
     }
 
-    public class SphereCollider : Collider
-    {
-        public float sphereRadius = 0.5f;
-        public Vector3 center;
-        internal override Vector3 center3 => center;
-        internal override float radius => sphereRadius;
-    }
-
     public class Collision
     {
         public Collider collider;
@@ -79,8 +71,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider;
-        public float distance;
-        public Vector3 point;
         public Transform transform => collider.attachedRigidbody != null ? collider.attachedRigidbody.transform : collider.transform;
     }
 
@@ -109,7 +99,7 @@ namespace UnityEngine
                 float enter = along - (float)Math.Sqrt(r * r - side);
                 if (enter > best) continue;
                 best = enter;
-                hitInfo = new RaycastHit { collider = c, distance = enter, point = origin + dir * enter };
+                hitInfo = new RaycastHit { collider = c };
             }
             return hitInfo.collider != null;
         }

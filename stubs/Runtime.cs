@@ -12,7 +12,6 @@ namespace UnityEngine
         public static float time => (float)Engine.time;
         public static float deltaTime => Engine.deltaTime;
         public static float fixedDeltaTime => Engine.deltaTime;
-        public static float unscaledTime => (float)Engine.realtime;
         public static float timeScale = 1f;
     }
 
@@ -132,10 +131,7 @@ namespace UnityEngine
         public Material(string name) { this.name = name; }
     }
 
-    public class Sprite : Object
-    {
-        public Sprite(string name) { this.name = name; }
-    }
+    public class Sprite : Object { }
 
     public class Renderer : Component
     {

@@ -11,7 +11,7 @@ namespace EVP
         public float throttleInput, brakeInput, steerInput;
         public float maxSpeedForward = 27f, maxSpeedReverse = 12f, maxDriveForce = 5000f, maxBrakeForce = 8000f;
         /// <summary>Degrees a second the car turns at full lock, and how fast (per second) its velocity follows its heading.</summary>
-        public float turnRate = 70f, grip = 2f;
+        const float turnRate = 70f, grip = 2f;
 
         /// <summary>Speed along the car's heading, m/s (negative in reverse).</summary>
         public float speed => GetComponent<Rigidbody>() == null ? 0f : Vector3.Dot(GetComponent<Rigidbody>().velocity, transform.forward);
@@ -49,7 +49,7 @@ namespace EVP
 /// <summary>While enabled, pushes the car forward by boost m/s each second, past its top speed.</summary>
 public class VehicleNitro : MonoBehaviour
 {
-    public float boost = 10f;
+    const float boost = 10f;
 
     void FixedUpdate()
     {
