@@ -13,7 +13,6 @@ public class Chase
     public EVP.VehicleController car;
     public Turbo_manager turbo;
     public busted_wrecked_manager manager;
-    public busted_col box;
     public player_auto_gun auto_gun;
     public money wallet;
     public chase_stars stars;
@@ -168,8 +167,7 @@ public class Chase
 
         var box = Node("Box", p);
         box.AddComponent<AudioSource>();
-        c.box = box.AddComponent<busted_col>();
-        c.box.damage_img = c.damage;
+        box.AddComponent<busted_col>().damage_img = c.damage;
 
         var end = Node("End canvas");
         c.end_panel = Node("End panel", end.transform, default, false);
