@@ -10,8 +10,7 @@ namespace UnityEngine
     public class Object
     {
         internal bool destroyed;
-        string objectName;
-        public string name { get => objectName; set => objectName = value; }
+        public string name { get; set; }
 
         public static bool operator ==(Object a, Object b)
         {
@@ -111,11 +110,7 @@ namespace UnityEngine
             var copy = new GameObject(name + "(Clone)") { tag = tag, layer = layer, active = active };
             copy.transform.SetParent(parent);
             copy.transform.localScale = transform.localScale;
-            foreach (Component c in components.Skip(1))
-            {
-                var dup = c.Copy();
-                copy.Attach(dup);
-            }
+            foreach (Component c in components.Skip(1)) copy.Attach(c.Copy());
             foreach (Transform child in transform)
             {
                 GameObject sub = child.gameObject.Clone(copy.transform);
@@ -134,7 +129,7 @@ namespace UnityEngine
         public string tag { get => gameObject.tag; set => gameObject.tag = value; }
         public T GetComponent<T>() => gameObject.GetComponent<T>();
 
-        internal virtual Component Copy()
+        internal Component Copy()
         {
             var c = (Component)MemberwiseClone();
             if (c is Behaviour b) b.awoken = b.started = false;
