@@ -135,8 +135,8 @@ namespace UnityEngine
                 if (a.isTrigger || b.isTrigger) { Tell(a, "OnTriggerEnter", b); Tell(b, "OnTriggerEnter", a); }
                 else { Tell(a, "OnCollisionEnter", new Collision { collider = b }); Tell(b, "OnCollisionEnter", new Collision { collider = a }); }
             }
-            foreach (var (a, b) in touching.Where(p => !now.Contains(p) && !p.Item1.destroyed && !p.Item2.destroyed && p.Item1.enabled && p.Item2.enabled
-                && p.Item1.gameObject.activeInHierarchy && p.Item2.gameObject.activeInHierarchy && (p.Item1.isTrigger || p.Item2.isTrigger)).ToList())
+            var live = new HashSet<Collider>(all);
+            foreach (var (a, b) in touching.Where(p => !now.Contains(p) && live.Contains(p.Item1) && live.Contains(p.Item2) && (p.Item1.isTrigger || p.Item2.isTrigger)).ToList())
             {
                 Tell(a, "OnTriggerExit", b);
                 Tell(b, "OnTriggerExit", a);
