@@ -75,9 +75,6 @@ public class car_traffic : MonoBehaviour
                 agent.Stop();
                 agent.updatePosition = false;
                 agent.updateRotation = false;
-            }
-            else
-            {
                 Invoke("resume", 3f);
             }
         }

@@ -34,8 +34,6 @@ public class car_traffic_lerp : MonoBehaviour
         if (points.Length == 0)
             return;
 
-        transform.position = Vector3.Lerp(transform.position, points[destPoint].position, speed);
-
         destPoint = (destPoint + 1) % points.Length;
     }
 
@@ -56,7 +54,7 @@ public class car_traffic_lerp : MonoBehaviour
             }
         }
 
-        if (speed > 0f && Vector3.Distance(points[destPoint].position, player.transform.position) < 5f)
+        if (speed > 0f && Vector3.Distance(points[destPoint].position, transform.position) < 5f)
         {
             GotoNextPoint();
         }
@@ -73,6 +71,8 @@ public class car_traffic_lerp : MonoBehaviour
             speed = 0f;
             Invoke("resume", 3f);
         }
+        transform.LookAt(points[destPoint]);
+        transform.position = Vector3.MoveTowards(transform.position, points[destPoint].position, speed * Time.deltaTime);
     }
 
     void OnCollisionEnter(Collision collision)

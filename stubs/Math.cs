@@ -42,6 +42,8 @@ namespace UnityEngine
         public static Vector3 Cross(Vector3 a, Vector3 b) => new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
         public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
         public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => a + (b - a) * Mathf.Clamp01(t);
+        public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDistanceDelta) =>
+            Distance(current, target) <= maxDistanceDelta ? target : current + (target - current).normalized * maxDistanceDelta;
         public static float Angle(Vector3 from, Vector3 to)
         {
             float denominator = (float)Math.Sqrt(from.sqrMagnitude * to.sqrMagnitude);

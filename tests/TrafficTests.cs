@@ -67,10 +67,13 @@ public class TrafficTests : Scene
         Engine.Play(1.5f);
         Assert.Equal(nav.points[1].position, car.GetComponent<NavMeshAgent>().destination);
         Vector3 at = car.transform.position;
-        TrafficCarAt(at + car.transform.forward * 4f);
+        Collider other = TrafficCarAt(at + car.transform.forward * 4f);
         Engine.Play(0.5f);
         Assert.Equal(at, car.transform.position);
-        c.player.transform.position = at;
+        other.transform.position = new Vector3(50f, 0f, 0f);
+        Engine.Play(3);
+        Assert.NotEqual(at, car.transform.position);
+        c.player.transform.position = car.transform.position;
         Engine.Step();
         Assert.False(car.GetComponent<NavMeshAgent>().enabled);
         c.player.transform.position = new Vector3(0f, 0f, -300f);
@@ -79,24 +82,24 @@ public class TrafficTests : Scene
     }
 
     [Fact]
-    public void Job20_LerpCarJumpsToItsNextPointNearThePlayerAndWaitsBehindTraffic()
+    public void Job20_LerpCarDrivesItsPointLoopAndWaitsBehindTraffic()
     {
         Build();
         Hold(c.player, new Vector3(0f, 0f, -300f));
         var car = Chase.Part<car_traffic_lerp>("Lerp car");
-        (car.points, car.traffic_cars_prefabs, car.speed) = (Points(0f, 50f, 0f, 100f), Models(), 1f);
-        Engine.Step();
-        Assert.Equal(new Vector3(0f, 0f, 50f), car.transform.position);
+        (car.points, car.traffic_cars_prefabs, car.speed) = (Points(0f, 0f, 0f, 20f, 20f, 20f), Models(), 5f);
+        Engine.Play(1);
+        Assert.Equal(7.45f, car.transform.position.z, 3);
         Assert.False(car.transform.GetChild(0).gameObject.activeSelf);
-        c.player.transform.position = new Vector3(0f, 0f, 97f);
-        Engine.Step();
-        Assert.Equal(new Vector3(0f, 0f, 100f), car.transform.position);
-        Assert.True(car.transform.GetChild(0).gameObject.activeSelf);
-        TrafficCarAt(new Vector3(0f, 0f, 104f));
-        Engine.Step();
-        Assert.Equal(0f, car.speed);
+        Engine.Play(4);
+        Assert.True(car.transform.forward.z < 0f);
+        Vector3 at = car.transform.position;
+        Collider other = TrafficCarAt(at + car.transform.forward * 4f);
+        Engine.Play(1);
+        Assert.Equal((0f, at), (car.speed, car.transform.position));
+        other.transform.position = new Vector3(50f, 0f, 0f);
         Engine.Play(2.1f);
-        Assert.Equal(1f, car.speed);
+        Assert.Equal(5f, car.speed);
     }
 
     [Fact]
