@@ -78,10 +78,11 @@ public class ChaseTests : Scene
     public void Job3_PoliceCarDrivesAtThePlayer()
     {
         Build(police: true);
+        Hold(c.player, new Vector3(40f, 0f, 60f));
         Engine.Step();
         float gap = Gap(c.cops[0], c.player.transform);
-        Engine.Play(1);
-        Assert.True(Gap(c.cops[0], c.player.transform) < gap - 10);
+        Engine.Play(2);
+        Assert.True(Gap(c.cops[0], c.player.transform) < gap - 20);
     }
 
     [Fact]
@@ -226,8 +227,9 @@ public class ChaseTests : Scene
     }
 
     [Fact]
-    public void Job7_PickupGivesARewardAndComesBackFarAway()
+    public void Job7_PickupsGiveEachRewardAndComeBackFarAway()
     {
+        Random.InitState(1);
         Build();
         Hold(c.player, Vector3.zero);
         var bonus = Chase.Node("Bonus");
@@ -241,18 +243,20 @@ public class ChaseTests : Scene
         manager.result_image.gameObject.SetActive(false);
         manager.sounds = new[] { new AudioClip("pick"), new AudioClip("gun"), new AudioClip("armor"), new AudioClip("nitro") };
         (manager.nitro, manager.armor) = (c.nitro, c.armor);
-        c.nitro.fillAmount = c.armor.fillAmount = 0.5f;
         Engine.Step();
-        pickup.transform.position = new Vector3(0f, 0f, 5f);
-        Engine.Play(0.1f);
-        Assert.True(!pickup.activeSelf && manager.result_image.gameObject.activeSelf);
-        Engine.Play(1.4f);
-        Assert.True(manager.x == 0 ? c.auto_gun.enabled : (manager.x == 1 ? c.armor : c.nitro).fillAmount > 0.99f);
-        Engine.Play(9);
-        Assert.True(pickup.activeSelf);
-        Assert.Equal(150f, pickup.transform.position.z);
-        Engine.Play(6);
-        Assert.False(c.auto_gun.enabled);
+        var seen = new System.Collections.Generic.HashSet<int>();
+        do
+        {
+            c.nitro.fillAmount = c.armor.fillAmount = 0.5f;
+            c.player.transform.position = pickup.transform.position;
+            Engine.Play(0.1f);
+            Assert.True(!pickup.activeSelf && manager.result_image.gameObject.activeSelf);
+            Engine.Play(1.4f);
+            Assert.Equal(new[] { 0, 1, 2 }.Select(k => k == manager.x), new[] { c.auto_gun.enabled, c.armor.fillAmount > 0.99f, c.nitro.fillAmount > 0.99f });
+            seen.Add(manager.x);
+            Engine.Play(14);
+            Assert.True(pickup.activeSelf && !c.auto_gun.enabled && Gap(pickup.transform, c.player.transform) >= 100f);
+        } while (seen.Count < 3);
     }
 
     [Fact]
