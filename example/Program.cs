@@ -12,7 +12,7 @@ public static class Program
     public static void Main()
     {
         Engine.Reset();
-        Engine.ScreenSize(1280, 720);
+        Engine.ScreenWidth(1280);
         Random.InitState(1);
         Chase chase = Chase.Build();
         int frames = (int)(play_time / frame);

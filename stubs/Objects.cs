@@ -203,7 +203,7 @@ namespace UnityEngine
         public Vector3 forward => rotation * Vector3.forward;
         public Vector3 up => rotation * Vector3.up;
 
-        public Transform parent { get => parentTransform; set => SetParent(value); }
+        public Transform parent => parentTransform;
         public Transform root => parentTransform is null ? this : parentTransform.root;
         public void SetParent(Transform newParent)
         {
@@ -219,7 +219,7 @@ namespace UnityEngine
         public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
         public int GetSiblingIndex() => parentTransform is null
-            ? Engine.objects.Where(g => g.transform.parentTransform is null && !g.asset).ToList().IndexOf(gameObject)
+            ? Engine.objects.Where(g => g.transform.parentTransform is null && !g.asset && g.kept == gameObject.kept).ToList().IndexOf(gameObject)
             : parentTransform.children.IndexOf(this);
         public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
 

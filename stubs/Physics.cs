@@ -35,7 +35,7 @@ namespace UnityEngine
 
     public class Collider : Component
     {
-        public bool enabled = true, isTrigger;
+        public bool isTrigger;
         public Rigidbody attachedRigidbody
         {
             get
@@ -78,7 +78,7 @@ namespace UnityEngine
     {
         internal static readonly HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 
-        static List<Collider> All() => Engine.Live().SelectMany(g => g.components.OfType<Collider>()).Where(c => c.enabled).ToList();
+        static List<Collider> All() => Engine.Live().SelectMany(g => g.components.OfType<Collider>()).ToList();
 
         public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask = ~4, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal) =>
             All().Where(c => (layerMask & 1 << c.gameObject.layer) != 0 && !(c.isTrigger && queryTriggerInteraction == QueryTriggerInteraction.Ignore)

@@ -74,7 +74,6 @@ namespace UnityEngine
     public static class Screen
     {
         public static int width { get; internal set; } = 1280;
-        public static int height { get; internal set; } = 720;
     }
 
     public static class Debug

@@ -34,12 +34,13 @@ namespace EVP
             float throttle = Mathf.Clamp(throttleInput, -1f, 1f), push = maxDriveForce / rb.mass * dt;
             if (throttle > 0f && s < maxSpeedForward) s = Mathf.Min(s + push * throttle, maxSpeedForward);
             if (throttle < 0f && s > -maxSpeedReverse) s = Mathf.Max(s + push * throttle, -maxSpeedReverse);
+            if (throttle != 0f && System.Math.Abs(s) < 1e-3f) s = push * throttle; // under throttle it passes through standstill
             if (s > maxSpeedForward) s = Mathf.MoveTowards(s, maxSpeedForward, push);
             s = Mathf.MoveTowards(s, 0f, maxBrakeForce / rb.mass * Mathf.Clamp01(brakeInput) * dt);
             transform.Rotate(0f, Mathf.Clamp(steerInput, -1f, 1f) * turnRate * Mathf.Clamp(s / 5f, -1f, 1f) * dt, 0f);
             Vector3 heading = transform.forward;
             heading = new Vector3(heading.x, 0f, heading.z).normalized * (s < 0f ? -1f : 1f);
-            Vector3 moving = flat.sqrMagnitude > 0.01f ? flat.normalized : heading;
+            Vector3 moving = flat.sqrMagnitude > 0.01f && Vector3.Dot(flat, heading) > 0f ? flat.normalized : heading;
             Vector3 dir = Vector3.Lerp(moving, heading, grip * dt).normalized;
             rb.velocity = dir * System.Math.Abs(s) + Vector3.up * rb.velocity.y;
         }

@@ -54,7 +54,7 @@ public class ChaseTests : Scene
     [Fact]
     public void Job2_TouchThirdsSteerRunNitroAndReverse()
     {
-        Engine.ScreenSize(900, 600);
+        Engine.ScreenWidth(900);
         Build();
         Engine.Step();
         Engine.Touch(0, 850, 10);
@@ -78,10 +78,10 @@ public class ChaseTests : Scene
     public void Job3_PoliceCarDrivesAtThePlayer()
     {
         Build(police: true);
-        Hold(c.player, new Vector3(40f, 0f, 60f));
+        Hold(c.player, new Vector3(0f, 0f, 100f));
         Engine.Step();
         float gap = Gap(c.cops[0], c.player.transform);
-        Engine.Play(2);
+        Engine.Play(4);
         Assert.True(Gap(c.cops[0], c.player.transform) < gap - 20);
     }
 

@@ -38,7 +38,7 @@ public class MenuTests : Scene
     [Fact]
     public void Job22_MapShopBrowsesBuysWarnsSelectsAndGoesBack()
     {
-        Engine.ScreenSize(900, 600);
+        Engine.ScreenWidth(900);
         PlayerPrefs.SetFloat("all_player_money", 1500f);
         Scenes(("map_shop", MapShop), ("tutorial", null), ("loading", null), ("car_shop_mobile", null));
         SceneManager.LoadScene(0);
@@ -74,9 +74,9 @@ public class MenuTests : Scene
     public void Job23_CarRecordsKeepTheBoughtStateUnderTheirIndex()
     {
         PlayerPrefs.SetInt("1_purchased", 1);
-        var cars = Chase.Node("Cars").transform;
+        GameObject.DontDestroyOnLoad(Chase.Node("Kept menu music"));
         car_class[] all = new car_class[3];
-        for (int i = 0; i < 3; i++) all[i] = Chase.Part<car_class>("Car " + i, cars);
+        for (int i = 0; i < 3; i++) all[i] = Chase.Part<car_class>("Car " + i);
         all[0].is_purchased = true;
         Engine.Step();
         Assert.Equal(new[] { 1, 1, 0 }, Array.ConvertAll(all, car => PlayerPrefs.GetInt(car.name)));
