@@ -10,7 +10,7 @@ public class FIRE_MANAGER : MonoBehaviour {
     public GameObject[] guns;
     public GameObject gun_canvas;
     public int i;
-    bool can_scroll;
+    bool can_scroll=true;
     // Use this for initialization
     void Start () {
         i = 0;

@@ -21,7 +21,7 @@ public class ads_manager : MonoBehaviour {
         Advertisement.Show("interse");
     }
     public void ShowRewardedAd () {
-        if (Advertisement.IsReady("customAlla"))
+        if (Advertisement.IsReady("rewardedVideo"))
         {
             var options = new ShowOptions { resultCallback = HandleShowResult };
             Advertisement.Show("rewardedVideo", options);

@@ -119,6 +119,7 @@ public class artillery : MonoBehaviour
         if (!first)
         {
             clone = Instantiate(bullet, transform.position, Quaternion.Euler(new Vector3(0f, 90f, 90f)));
+            tr = clone.GetComponent<TrailRenderer>();
             first = true;
         }
 

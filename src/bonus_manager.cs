@@ -63,6 +63,7 @@ public class bonus_manager : MonoBehaviour
         {
             case 0:
                 player.GetComponent<player_auto_gun>().enabled = true;
+                CancelInvoke("stopper");
                 Invoke("stopper", 20f);
                 ads.clip = sounds[1];
                 result_image.sprite = gun_sprite;
@@ -97,6 +98,8 @@ public class bonus_manager : MonoBehaviour
     {
         float value = 0;
         int rnd = 0;
+        // With no spawn position 100 away from the player, it tries again later.
+        if (System.Array.TrueForAll(positions, p => Vector3.Distance(p, player.position) < 100f)) { Invoke("regen", 10f); return; }
         while (value < 100f)
         {
             rnd = Random.Range(0, positions.Length);

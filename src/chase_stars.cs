@@ -59,7 +59,7 @@ public class chase_stars : MonoBehaviour
             airstrike.SetActive(true);
         }
 
-        if (penality > 0 && penality < 20 && !done_1)
+        if (penality > 0 && penality <= 20 && !done_1)
         {
             ui_stars[i].color = cl_chase;
             done_1 = true;

@@ -22,7 +22,7 @@ player=GameObject.FindGameObjectWithTag("Player");
 		// The target is offset by stopping_dist on both x and z and placed at height 0, so the
 		// agent never aims at the player's exact spot.
 		x_z_player_pos = new Vector3(player.transform.position.x - stopping_dist,0,player.transform.position.z - stopping_dist);
-		agent.SetDestination(x_z_player_pos);
+		if (agent.enabled) { agent.SetDestination(x_z_player_pos); }
 	}
 
 	void OnCollisionEnter(Collision collision)

@@ -21,7 +21,7 @@ public class mobile_input_manager : MonoBehaviour
         tm = player.GetComponent<Turbo_manager>();
     }
 
-    void FixedUpdate()
+    void Update()
     {
         if (Input.touchCount > 0)
         {

@@ -72,7 +72,8 @@ public class multi_purpose_btn : MonoBehaviour
 
     void OnDestroy()
     {
-        // Undoes a pause's mute on scene change, again only when audio is set to 1.
+        // Undoes a pause's freeze on scene change, and its mute again only when audio is set to 1.
+        Time.timeScale = 1f;
         if (PlayerPrefs.GetInt("audio") == 1)
         {
             AudioListener.volume = 1f;

@@ -1,5 +1,6 @@
 // Stand-in for Unity's navigation (UnityEngine.AI): an agent on flat ground that moves straight toward
-// its destination at its speed, keeping its height, while enabled and not stopped.
+// its destination at its speed, keeping its height, while enabled and not stopped. A disabled agent
+// takes no destination and logs an error, as Unity's does.
 using UnityEngine;
 
 namespace UnityEngine.AI
@@ -19,6 +20,7 @@ namespace UnityEngine.AI
 
         public bool SetDestination(Vector3 target)
         {
+            if (!enabled) { Debug.LogError("SetDestination can only be called on an active agent on a NavMesh"); return false; }
             this.target = target;
             hasPath = true;
             return true;

@@ -169,6 +169,7 @@ namespace UnityEngine
         }
 
         public void Invoke(string methodName, float time) => Engine.invokes.Add((this, methodName, Engine.time + time));
+        public void CancelInvoke(string methodName) => Engine.invokes.RemoveAll(v => v.owner == this && v.method == methodName);
     }
 
     public sealed class Coroutine

@@ -79,7 +79,7 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) => Console.WriteLine(message);
-        public static void LogError(object message) => Console.Error.WriteLine(message);
+        public static void LogError(object message) => LogException(new Exception(message.ToString()));
         public static void LogException(Exception exception)
         {
             Engine.errors.Add(exception);

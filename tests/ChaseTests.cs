@@ -72,6 +72,15 @@ public class ChaseTests : Scene
         Engine.Untouch(2);
         Engine.Step();
         Assert.False(c.turbo.turbo_on);
+        Engine.Touch(3, 50, 10);
+        Engine.Step();
+        Time.timeScale = 0f;
+        Engine.Untouch(3);
+        Engine.Step();
+        Time.timeScale = 1f;
+        Engine.Touch(4, 850, 10);
+        Engine.Step();
+        Assert.Equal((0.8f, 1f), (c.car.throttleInput, c.car.steerInput));
     }
 
     [Fact]
@@ -257,6 +266,14 @@ public class ChaseTests : Scene
             Engine.Play(14);
             Assert.True(pickup.activeSelf && !c.auto_gun.enabled && Gap(pickup.transform, c.player.transform) >= 100f);
         } while (seen.Count < 3);
+        c.player.transform.position = pickup.transform.position;
+        Engine.Play(0.1f);
+        c.player.transform.position = new Vector3(0f, 0f, 80f);
+        Assert.True(System.Threading.Tasks.Task.Run(() => Engine.Play(15)).Wait(9000));
+        Assert.False(pickup.activeSelf);
+        c.player.transform.position = Vector3.zero;
+        Engine.Play(10);
+        Assert.Equal(150f, pickup.transform.position.z);
     }
 
     [Fact]

@@ -134,8 +134,9 @@ public class MenuTests : Scene
         Assert.Equal("map_1", Engine.scene);
         SceneManager.LoadScene(0);
         Engine.Step();
+        Found<multi_purpose_btn>("Buttons").pause();
         Found<multi_purpose_btn>("Buttons").home();
-        Assert.Equal("main_menu", Engine.scene);
+        Assert.Equal(("main_menu", 1f), (Engine.scene, Time.timeScale));
     }
 
     [Fact]

@@ -4,7 +4,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>Each test starts on a fresh engine and ends with nothing thrown by a script.</summary>
+/// <summary>Each test starts on a fresh engine and ends with nothing thrown by a script or logged as an error.</summary>
 public class Scene : IDisposable
 {
     protected Chase c;
