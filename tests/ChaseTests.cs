@@ -8,7 +8,7 @@ using Xunit;
 public class ChaseTests : Scene
 {
     [Fact]
-    public void Job1_SpeedGearDriftAndNitro()
+    public void SpeedGearDriftAndNitro()
     {
         Build();
         Engine.Play(3);
@@ -28,7 +28,7 @@ public class ChaseTests : Scene
     }
 
     [Fact]
-    public void Job1_SelectedCarTuningAndDamageEffects()
+    public void SelectedCarTuningAndDamageEffects()
     {
         PlayerPrefs.SetInt("selected_car", 2);
         Build();
@@ -52,7 +52,7 @@ public class ChaseTests : Scene
     }
 
     [Fact]
-    public void Job2_TouchThirdsSteerRunNitroAndReverse()
+    public void TouchThirdsSteerRunNitroAndReverse()
     {
         Engine.ScreenWidth(900);
         Build();
@@ -84,7 +84,7 @@ public class ChaseTests : Scene
     }
 
     [Fact]
-    public void Job3_PoliceCarDrivesAtThePlayer()
+    public void PoliceCarDrivesAtThePlayer()
     {
         Build(police: true);
         Hold(c.player, new Vector3(0f, 0f, 100f));
@@ -95,7 +95,7 @@ public class ChaseTests : Scene
     }
 
     [Fact]
-    public void Job3_HitsPutAwayPaysNearThePlayerAndDespawnsFar()
+    public void HitsPutAwayPaysNearThePlayerAndDespawnsFar()
     {
         Build(police: true);
         Hold(c.player, Vector3.zero);
@@ -117,7 +117,7 @@ public class ChaseTests : Scene
     }
 
     [Fact]
-    public void Job3_ReversesWhenStuckAndRegainsSpeedAfter60s()
+    public void ReversesWhenStuckAndRegainsSpeedAfter60s()
     {
         Build(police: true);
         Hold(c.player, Vector3.zero);
@@ -136,7 +136,7 @@ public class ChaseTests : Scene
     }
 
     [Fact]
-    public void Job4_PayoutsRaiseTheStarsAndTheirHazards()
+    public void PayoutsRaiseTheStarsAndTheirHazards()
     {
         Build();
         Engine.Play(1);
@@ -163,7 +163,7 @@ public class ChaseTests : Scene
     }
 
     [Fact]
-    public void Job5_PoliceAroundASlowCarBustIt()
+    public void PoliceAroundASlowCarBustIt()
     {
         Build();
         Hold(c.player, Vector3.zero);
@@ -182,7 +182,7 @@ public class ChaseTests : Scene
     }
 
     [Fact]
-    public void Job5_HitsDropArmorUntilWreckedAndEverySecondGameShowsAnAd()
+    public void HitsDropArmorUntilWreckedAndEverySecondGameShowsAnAd()
     {
         PlayerPrefs.SetInt("ads_timer", 1);
         Build(police: true);
@@ -198,7 +198,7 @@ public class ChaseTests : Scene
     }
 
     [Fact]
-    public void Job5_CarOnItsRoofIsResetAndRammingPushesCarsAway()
+    public void CarOnItsRoofIsResetAndRammingPushesCarsAway()
     {
         Build();
         Engine.Step();
@@ -215,7 +215,7 @@ public class ChaseTests : Scene
     }
 
     [Fact]
-    public void Job6_StatsCountEachSecondFreezeAtTheEndAndAreSaved()
+    public void StatsCountEachSecondFreezeAtTheEndAndAreSaved()
     {
         PlayerPrefs.SetFloat("all_player_money", 100f);
         Build();
@@ -236,7 +236,7 @@ public class ChaseTests : Scene
     }
 
     [Fact]
-    public void Job7_PickupsGiveEachRewardAndComeBackFarAway()
+    public void PickupsGiveEachRewardAndComeBackFarAway()
     {
         Random.InitState(1);
         Build();
@@ -277,7 +277,7 @@ public class ChaseTests : Scene
     }
 
     [Fact]
-    public void Job8_AutoGunFiresAtTheNearestPoliceCarWithin50()
+    public void AutoGunFiresAtTheNearestPoliceCarWithin50()
     {
         Build(police: true);
         Hold(c.player, Vector3.zero);
@@ -294,7 +294,7 @@ public class ChaseTests : Scene
     }
 
     [Fact]
-    public void Job9_RightButtonShowsTheGunLeftFiresThenItReloadsScrollPicksAnother()
+    public void RightButtonShowsTheGunLeftFiresThenItReloadsScrollPicksAnother()
     {
         Build();
         var bullet = Chase.Part<Rigidbody>("Hand gun bullet");
@@ -335,7 +335,7 @@ public class ChaseTests : Scene
     }
 
     [Fact]
-    public void Job10_RouteShowsPaysAndEndsAfterTheLastWaypoint()
+    public void RouteShowsPaysAndEndsAfterTheLastWaypoint()
     {
         Build();
         Hold(c.player, Vector3.zero);
@@ -364,7 +364,7 @@ public class ChaseTests : Scene
     }
 
     [Fact]
-    public void Job11_CameraFollowsFromAboveAndSeesThroughOneBlockingMesh()
+    public void CameraFollowsFromAboveAndSeesThroughOneBlockingMesh()
     {
         Build();
         Hold(c.player, Vector3.zero);
@@ -384,7 +384,7 @@ public class ChaseTests : Scene
     }
 
     [Fact]
-    public void Job11_OtherCamerasFollowZoomLookAroundAndWiden()
+    public void OtherCamerasFollowZoomLookAroundAndWiden()
     {
         Build();
         Hold(c.player, Vector3.zero);

@@ -8,7 +8,7 @@ public class HazardTests : Scene
     static bool Lit(Transform t, int child) => t.GetChild(child).gameObject.activeSelf;
 
     [Fact]
-    public void Job12_AirStrikeWarnsMarksExplodesAndSwitchesOffOnEachActivation()
+    public void AirStrikeWarnsMarksExplodesAndSwitchesOffOnEachActivation()
     {
         Build();
         Hold(c.player, new Vector3(10f, 0f, 10f));
@@ -34,7 +34,7 @@ public class HazardTests : Scene
     }
 
     [Fact]
-    public void Job13_MinesBlowUpOnPoliceOrAMissileFlagPushShakeAndLeaveAMark()
+    public void MinesBlowUpOnPoliceOrAMissileFlagPushShakeAndLeaveAMark()
     {
         Build(police: true);
         Hold(c.player, new Vector3(-60f, 0f, 80f));
@@ -55,7 +55,7 @@ public class HazardTests : Scene
     }
 
     [Fact]
-    public void Job14_MissileBlastsThreeTimesFlagsMinesAndFinishesWhatTouchesIt()
+    public void MissileBlastsThreeTimesFlagsMinesAndFinishesWhatTouchesIt()
     {
         Build(police: true);
         Hold(c.player, new Vector3(-50f, 0f, 60f));
@@ -81,7 +81,7 @@ public class HazardTests : Scene
     }
 
     [Fact]
-    public void Job15_AnyHitPushesTheBodiesAroundAndStopsTheirAgents()
+    public void AnyHitPushesTheBodiesAroundAndStopsTheirAgents()
     {
         var barrel = Chase.Node("Barrel");
         barrel.AddComponent<BoxCollider>();
@@ -95,7 +95,7 @@ public class HazardTests : Scene
     }
 
     [Fact]
-    public void Job16_ArtilleryTurnsToThePlayerInRangeAndFiresNewOrPooledShells()
+    public void ArtilleryTurnsToThePlayerInRangeAndFiresNewOrPooledShells()
     {
         Build();
         Hold(c.player, Vector3.zero);
@@ -128,7 +128,7 @@ public class HazardTests : Scene
     }
 
     [Fact]
-    public void Job17_HelicoptersFlyAtThePlayerAndTheShotOneFalls()
+    public void HelicoptersFlyAtThePlayerAndTheShotOneFalls()
     {
         Build();
         Hold(c.player, Vector3.zero);
@@ -148,7 +148,7 @@ public class HazardTests : Scene
     }
 
     [Fact]
-    public void Job18_RoadblockIsOnBetween100And200UnderThreeStars()
+    public void RoadblockIsOnBetween100And200UnderThreeStars()
     {
         Build();
         Hold(c.player, Vector3.zero);
@@ -167,7 +167,7 @@ public class HazardTests : Scene
     }
 
     [Fact]
-    public void Job19_OfficerRunsOnlyAtASlowCarNearbyAndIsGoneOnReachingIt()
+    public void OfficerRunsOnlyAtASlowCarNearbyAndIsGoneOnReachingIt()
     {
         Build();
         Engine.Play(1);
@@ -184,7 +184,7 @@ public class HazardTests : Scene
     }
 
     [Fact]
-    public void Job21_TrafficLightCyclesGreenOrangeRedOrange()
+    public void TrafficLightCyclesGreenOrangeRedOrange()
     {
         var light = Chase.Part<light_traffic>("Traffic light");
         (light.time, light.orange_life) = (10, 3);

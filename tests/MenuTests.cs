@@ -36,7 +36,7 @@ public class MenuTests : Scene
     }
 
     [Fact]
-    public void Job22_MapShopBrowsesBuysWarnsSelectsAndGoesBack()
+    public void MapShopBrowsesBuysWarnsSelectsAndGoesBack()
     {
         Engine.ScreenWidth(900);
         PlayerPrefs.SetFloat("all_player_money", 1500f);
@@ -71,7 +71,7 @@ public class MenuTests : Scene
     }
 
     [Fact]
-    public void Job23_CarRecordsKeepTheBoughtStateUnderTheirIndex()
+    public void CarRecordsKeepTheBoughtStateUnderTheirIndex()
     {
         PlayerPrefs.SetInt("1_purchased", 1);
         GameObject.DontDestroyOnLoad(Chase.Node("Kept menu music"));
@@ -84,7 +84,7 @@ public class MenuTests : Scene
     }
 
     [Fact]
-    public void Job24_LoadingScreenShowsProgressThenOpensTheSelectedMap()
+    public void LoadingScreenShowsProgressThenOpensTheSelectedMap()
     {
         PlayerPrefs.SetString("selected_map", "map_2");
         Scenes(("loading", () =>
@@ -104,7 +104,7 @@ public class MenuTests : Scene
     }
 
     [Fact]
-    public void Job25_MenuAndPauseButtons()
+    public void MenuAndPauseButtons()
     {
         PlayerPrefs.SetInt("audio", 1);
         Scenes(("main_menu", () =>
@@ -140,7 +140,7 @@ public class MenuTests : Scene
     }
 
     [Fact]
-    public void Job26_CreditsScrollAndGoBackToTheMainMenu()
+    public void CreditsScrollAndGoBackToTheMainMenu()
     {
         Scenes(("main_menu", null), ("credits", null));
         SceneManager.LoadScene("credits");
@@ -157,7 +157,7 @@ public class MenuTests : Scene
     }
 
     [Fact]
-    public void Job27_IntroFliesInFromARandomPointAndRestartsEvery10s()
+    public void IntroFliesInFromARandomPointAndRestartsEvery10s()
     {
         Scenes(("INTRO_ANIM", () => Chase.Part<intro_anim>("Intro", null, new Vector3(0f, 10f, 0f))));
         SceneManager.LoadScene(0);
@@ -172,7 +172,7 @@ public class MenuTests : Scene
     }
 
     [Fact]
-    public void Job28_MenuMusicPlaysOnAcrossMenusAndStopsPastIndex7()
+    public void MenuMusicPlaysOnAcrossMenusAndStopsPastIndex7()
     {
         for (int i = 0; i < 9; i++)
             Scenes(("scene " + i, () => Chase.Node("Music").AddComponent<AudioSource>().gameObject.AddComponent<menu_music>()));
@@ -190,7 +190,7 @@ public class MenuTests : Scene
     }
 
     [Fact]
-    public void Job29_AdsInitialiseShowInterstitialsAndPayForARewardedView()
+    public void AdsInitialiseShowInterstitialsAndPayForARewardedView()
     {
         PlayerPrefs.SetFloat("all_player_money", 100f);
         var ads = Chase.Part<ads_manager>("Ads");
@@ -204,7 +204,7 @@ public class MenuTests : Scene
     }
 
     [Fact]
-    public void Job30_PropsSpinOnTheirAxesAndMarkTheirSpot()
+    public void PropsSpinOnTheirAxesAndMarkTheirSpot()
     {
         var spin = Chase.Part<obj_rot>("Spinner");
         (spin.up_rotation, spin.speed) = (true, 90);

@@ -25,7 +25,7 @@ public class TrafficTests : Scene
     }
 
     [Fact]
-    public void Job20_TrafficCarDrivesItsLoopStopsForWhatIsInItsTriggerAndHidesFarAway()
+    public void TrafficCarDrivesItsLoopStopsForWhatIsInItsTriggerAndHidesFarAway()
     {
         Build();
         Hold(c.player, new Vector3(0f, 0f, -100f));
@@ -55,7 +55,7 @@ public class TrafficTests : Scene
     }
 
     [Fact]
-    public void Job20_NavigatingCarFollowsItsPointsStopsBehindTrafficAndGoesAfterAHit()
+    public void NavigatingCarFollowsItsPointsStopsBehindTrafficAndGoesAfterAHit()
     {
         Build();
         Hold(c.player, new Vector3(0f, 0f, -100f));
@@ -82,7 +82,7 @@ public class TrafficTests : Scene
     }
 
     [Fact]
-    public void Job20_LerpCarDrivesItsPointLoopAndWaitsBehindTraffic()
+    public void LerpCarDrivesItsPointLoopAndWaitsBehindTraffic()
     {
         Build();
         Hold(c.player, new Vector3(0f, 0f, -300f));
@@ -103,7 +103,7 @@ public class TrafficTests : Scene
     }
 
     [Fact]
-    public void Job20_PhysicsCarAndRacerDriveTheirPointsTheTouchedOneBrakesAndResets()
+    public void PhysicsCarAndRacerDriveTheirPointsTheTouchedOneBrakesAndResets()
     {
         Build();
         Hold(c.player, new Vector3(0f, 0f, -100f));
