@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityStandardAssets.ImageEffects;
 public class CameraController : MonoBehaviour {
-    GameObject pp;
+    GameObject player;
     public Material transparent_mat;
     public Material standard_mat;
      Vector3 offset;
@@ -22,10 +22,10 @@ public class CameraController : MonoBehaviour {
         Camera.main.fieldOfView = 178f;
         transform.position=new Vector3(transform.position.x,55f,transform.position.z);
         can_react = true;
-        pp = GameObject.FindGameObjectWithTag ("Player");
+        player = GameObject.FindGameObjectWithTag ("Player");
         // The offset is measured after the camera is raised to height 55, so following keeps that
         // height above the player.
-        offset = transform.position - pp.transform.position;
+        offset = transform.position - player.transform.position;
         cc = new Color32 ((byte)Random.Range (180, 250), (byte)Random.Range (155, 250), (byte)Random.Range (155, 250), 255);
         egd.edgesOnlyBgColor = cc;
     }
@@ -36,9 +36,9 @@ public class CameraController : MonoBehaviour {
        
         // Closes about 2·deltaTime of the gap per frame, roughly 3% at 60 fps, giving a lagging
         // follow.
-        transform.position = Vector3.Lerp (transform.position, pp.transform.position + offset, Time.deltaTime*2f);
+        transform.position = Vector3.Lerp (transform.position, player.transform.position + offset, Time.deltaTime*2f);
         rot ();
-        direction=pp.transform.position-transform.position;
+        direction=player.transform.position-transform.position;
         
         
         
@@ -58,7 +58,7 @@ public class CameraController : MonoBehaviour {
 
 	}
     void rot () {
-        Vector3 pos = pp.transform.position - transform.position;
+        Vector3 pos = player.transform.position - transform.position;
         pos.x = 0f;
        Quaternion rotation = Quaternion.LookRotation (pos);
         transform.rotation = Quaternion.Slerp (transform.rotation, rotation, 0.5f*Time.deltaTime);

@@ -11,8 +11,8 @@ public class SCENE_LOADER : MonoBehaviour {
         StartCoroutine(scenesloader(PlayerPrefs.GetString("selected_map")));
 	}
 	
-	IEnumerator scenesloader (string num) {
-        AsyncOperation operation = SceneManager.LoadSceneAsync(num);
+	IEnumerator scenesloader (string scene_name) {
+        AsyncOperation operation = SceneManager.LoadSceneAsync(scene_name);
         while (!operation.isDone) {
             // Load progress stops at 0.9 until the scene activates, so dividing by 0.9 maps
             // loading onto 0–100%. For example, 0.45 shows 50%.

@@ -3,7 +3,7 @@ using UnityEngine;
 public class artillery : MonoBehaviour
 {
     Rigidbody clone;
-    Rigidbody cl;
+    Rigidbody shell;
 
     Transform player;
     public Rigidbody bullet;
@@ -16,7 +16,7 @@ public class artillery : MonoBehaviour
 
     int j;
 
-    Vector3 alpha;
+    Vector3 lift;
 
     public int max_fire_dist;
     public int turrent_rot_speed;
@@ -86,30 +86,30 @@ public class artillery : MonoBehaviour
 
         if (j == 0)
         {
-            alpha = new Vector3(0f, 15f, 0);
+            lift = new Vector3(0f, 15f, 0);
         }
         else if (j == 1)
         {
-            alpha = new Vector3(0f, 10f, 0);
+            lift = new Vector3(0f, 10f, 0);
         }
         else if (j == 2)
         {
-            alpha = new Vector3(0f, 5f, 0);
+            lift = new Vector3(0f, 5f, 0);
         }
         else if (j == 3)
         {
-            alpha = new Vector3(0f, 3f, 0);
+            lift = new Vector3(0f, 3f, 0);
         }
         else
         {
-            alpha = Vector3.zero;
+            lift = Vector3.zero;
         }
 
 
-        cl = Instantiate(bullet, transform.position, Quaternion.Euler(new Vector3(0f, 90f, 90f)));
+        shell = Instantiate(bullet, transform.position, Quaternion.Euler(new Vector3(0f, 90f, 90f)));
 
-        cl.velocity = transform.TransformDirection(-Vector3.forward * 70f + alpha);
-        Destroy(cl.gameObject, 3f);
+        shell.velocity = transform.TransformDirection(-Vector3.forward * 70f + lift);
+        Destroy(shell.gameObject, 3f);
     }
 
     private void pool()

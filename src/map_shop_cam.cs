@@ -33,11 +33,11 @@ public class map_shop_cam : MonoBehaviour
         { 
             // A tap in the right third selects the next map and the left third the previous one.
             // The middle third and taps over UI do nothing.
-            var a = Screen.width / 3;
+            var third = Screen.width / 3;
             if (!EventSystem.current.IsPointerOverGameObject())
             {
-                if (Input.mousePosition.x > (Screen.width - a)) { i++; }
-                if (Input.mousePosition.x < (a)) { i--; }
+                if (Input.mousePosition.x > (Screen.width - third)) { i++; }
+                if (Input.mousePosition.x < (third)) { i--; }
             }
         }
         moveto();
@@ -50,8 +50,8 @@ public class map_shop_cam : MonoBehaviour
 
         // The viewpoint is cam_fwd units back along world z and cam_up units above the map.
         transform.position = Vector3.Lerp(transform.position, maps[i].position - (Vector3.forward * cam_fwd) + (Vector3.up * cam_up), 2f * Time.deltaTime);
-        Vector3 n = maps[i].position - transform.position;
-        Quaternion rotation = Quaternion.LookRotation(n);
+        Vector3 direction = maps[i].position - transform.position;
+        Quaternion rotation = Quaternion.LookRotation(direction);
         transform.rotation = Quaternion.Slerp(transform.rotation, rotation, 0.5f * Time.deltaTime);
 
         // New taps are accepted only within 5 units of the viewpoint, so quick taps cannot skip
@@ -72,22 +72,22 @@ public class map_shop_cam : MonoBehaviour
             // and ownership unchanged.
             if (PlayerPrefs.GetFloat("all_player_money") >= maps[i].GetComponent<map_class>().price)
             {
-                float z = PlayerPrefs.GetFloat("all_player_money") - maps[i].GetComponent<map_class>().price;
+                float balance = PlayerPrefs.GetFloat("all_player_money") - maps[i].GetComponent<map_class>().price;
                 PlayerPrefs.SetInt(name, 1);
-                PlayerPrefs.SetFloat("all_player_money", z);
-                total_money.text = z + " $";
+                PlayerPrefs.SetFloat("all_player_money", balance);
+                total_money.text = balance + " $";
             }
             else { warning_ui.SetActive(true); }
         }
         else {
      // The chosen map object's name is stored for the next scene.
      PlayerPrefs.SetString("selected_map", maps[i].name);
-           int pt= PlayerPrefs.GetInt("play_times");
-           pt=pt+1;
-            PlayerPrefs.SetInt("play_times",pt);
+           int play_times= PlayerPrefs.GetInt("play_times");
+           play_times=play_times+1;
+            PlayerPrefs.SetInt("play_times",play_times);
             // The counter is raised first, so the first two plays open the tutorial and the third
             // onward goes to loading.
-            if (pt <3)
+            if (play_times <3)
             {
                 SceneManager.LoadScene("tutorial");
             }

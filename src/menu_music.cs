@@ -7,20 +7,20 @@ public class menu_music : MonoBehaviour
     /// Counts Awake calls across scene loads. Only the first instance plays and survives scene
     /// changes.
     /// </summary>
-    static int x=0;
+    static int awake_count=0;
     static GameObject me = null;
 
     void Awake()
 
     {Shader.WarmupAllShaders();
-        if (x == 0)
+        if (awake_count == 0)
         {
             me = gameObject;
             me.GetComponent<AudioSource>().Play();
             DontDestroyOnLoad(me);
         }
 
-        x = x + 1;
+        awake_count = awake_count + 1;
     }
 
     void OnLevelWasLoaded(int level)
@@ -30,7 +30,7 @@ public class menu_music : MonoBehaviour
         if (level > 7)
         {
             Destroy(me);
-            x = 0;
+            awake_count = 0;
             Destroy(gameObject);
         }
     }

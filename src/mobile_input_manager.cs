@@ -9,13 +9,13 @@ public class mobile_input_manager : MonoBehaviour
     public bool left_press;
     public bool right_press;
     public bool nitro_on;
-    int a;
+    int third;
     Turbo_manager tm;
     void Start()
     {
         // The screen is split into thirds, measured once at start: left steers left, right steers
         // right, the middle runs nitro.
-        a = Screen.width / 3;
+        third = Screen.width / 3;
         player = GameObject.FindGameObjectWithTag("Player").transform;
         vc = player.GetComponent<VehicleController>();
         tm = player.GetComponent<Turbo_manager>();
@@ -33,39 +33,39 @@ public class mobile_input_manager : MonoBehaviour
                 // moment.
                 if (touch.phase == TouchPhase.Began)
                 {
-                    if (touch.position.x > (Screen.width - a))
+                    if (touch.position.x > (Screen.width - third))
                     {
                         vc.steerInput = 1;
                         right_press = true;
                     }
-                    if (touch.position.x < (a))
+                    if (touch.position.x < (third))
                     {
                         left_press = true;
                         vc.steerInput = -1;
                     }
                     // Strictly between the outer thirds. A touch exactly on a boundary triggers
                     // nothing.
-                    if (touch.position.x > (a))
+                    if (touch.position.x > (third))
                     {
-                        if (touch.position.x < (Screen.width - a))
+                        if (touch.position.x < (Screen.width - third))
                         {tm.start_nitro();}
                     }
                 }
                 if (touch.phase == TouchPhase.Ended)
                 {
-                    if (touch.position.x > (Screen.width - a))
+                    if (touch.position.x > (Screen.width - third))
                     {
                         vc.steerInput = 0;
                         right_press = false;
                     }
-                    if (touch.position.x < (a))
+                    if (touch.position.x < (third))
                     {
                         left_press = false;
                         vc.steerInput = 0;
                     }
-                    if (touch.position.x > (a))
+                    if (touch.position.x > (third))
                     {
-                        if (touch.position.x < (Screen.width - a))
+                        if (touch.position.x < (Screen.width - third))
                         {tm.stop_nitro();}
                     }
                 }

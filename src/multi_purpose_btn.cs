@@ -13,9 +13,9 @@ public class multi_purpose_btn : MonoBehaviour
     void Start()
     {
         ads = GetComponent<AudioSource>();
-        if (start_canvas != null) { StartCoroutine(regen()); }
+        if (start_canvas != null) { StartCoroutine(hide_start_panel()); }
     }
-    IEnumerator regen()
+    IEnumerator hide_start_panel()
     {
         // Scaled time, so a pause also holds back hiding the start panel.
         yield return new WaitForSeconds(10f);
@@ -60,8 +60,8 @@ public class multi_purpose_btn : MonoBehaviour
     public void home()
     {SceneManager.LoadScene(0);
     }
-    public void link(string ll)
-    {Application.OpenURL(ll);
+    public void link(string url)
+    {Application.OpenURL(url);
     }
     public void exit()
     {
