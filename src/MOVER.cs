@@ -12,7 +12,7 @@ public class MOVER : MonoBehaviour {
 	public float health=100f;
 	public GameObject explosion_particles;
 	money money_script;
-	Vector3 beta;
+	Vector3 chase_offset;
 	public float rot_speed,distance;
 	public float current_health;
 	private Vector3 start_pos;
@@ -20,11 +20,11 @@ public class MOVER : MonoBehaviour {
 	VehicleController vc;
 	GameObject player;
 	public static int in_game_police_num=0;
-	int div10;
+	int hit_damage;
 	Rigidbody rb;
 	AudioSource ads;
 	public AudioClip[] sirens;
-	int x;
+	int siren;
 	bool acted;
 
 	public int get(){return in_game_police_num;}
@@ -37,7 +37,7 @@ public class MOVER : MonoBehaviour {
 		current_health=health;
 		start_pos=transform.position;
 		// Damage per ordinary hit. With health 100 this is 10, so ten hits wreck the car.
-		div10=(int)health/10;
+		hit_damage=(int)health/10;
 		
 		player=GameObject.FindGameObjectWithTag("Player");
 		random_pos();
@@ -45,8 +45,8 @@ public class MOVER : MonoBehaviour {
 		StartCoroutine(speed_adder());
 		if (sirens.Length!=0) {
 			ads=GetComponent<AudioSource>();
-			x=Random.Range(0,sirens.Length);
-			ads.clip=sirens[x];
+			siren=Random.Range(0,sirens.Length);
+			ads.clip=sirens[siren];
 			ads.Play();
 
 		}
@@ -86,20 +86,20 @@ public class MOVER : MonoBehaviour {
 		switch (collision.gameObject.tag)
 		{
 			case "Player":
-			current_health-=div10;
+			current_health-=hit_damage;
 			StartCoroutine(rot_changer());
 			break;
 			case "Police":
-			current_health-=div10;
+			current_health-=hit_damage;
 			break;
 			case "Player_Bullet":
-			current_health-=div10;
+			current_health-=hit_damage;
 			break;
 			case "Untagged":
-			current_health-=div10;
+			current_health-=hit_damage;
 			break;
 			case "tank":
-			current_health-=div10;
+			current_health-=hit_damage;
 			break;
 			case "train":
 			current_health-=health;
@@ -135,28 +135,28 @@ public class MOVER : MonoBehaviour {
 		switch (Random.Range (0, 7))
 		{
 		case 0:
-			beta = Vector3.zero;
+			chase_offset = Vector3.zero;
 			break;
 		case 1:
-			beta = new Vector3 (0f, 0f, 3f);
+			chase_offset = new Vector3 (0f, 0f, 3f);
 			break;
 		case 2:
-			beta = new Vector3 (0f, 0f, -2f);
+			chase_offset = new Vector3 (0f, 0f, -2f);
 			break;
 		case 3:
-			beta = new Vector3 (3f, 0f, 0f);
+			chase_offset = new Vector3 (3f, 0f, 0f);
 			break;
 		case 4:
-			beta = new Vector3 (-3f, 0f, 0f);
+			chase_offset = new Vector3 (-3f, 0f, 0f);
 			break;
 		case 5:
-			beta = new Vector3 (3f, 0f, 5f);
+			chase_offset = new Vector3 (3f, 0f, 5f);
 			break;
 		case 6:
-			beta = Vector3.zero;
+			chase_offset = Vector3.zero;
 			break;
 		}
-		return beta;
+		return chase_offset;
 	}
     void move_on () {
 		if (forward==true)
@@ -186,7 +186,7 @@ public class MOVER : MonoBehaviour {
 		gameObject.SetActive(false);
 	}
 	void rot () {
-		Vector3 pos = player.transform.position+beta - transform.position;
+		Vector3 pos = player.transform.position+chase_offset - transform.position;
 		pos.y = 0f;
 		Quaternion rotation = Quaternion.LookRotation(pos);
 		transform.rotation = Quaternion.Slerp(transform.rotation, rotation, rot_speed * Time.deltaTime);
@@ -208,7 +208,6 @@ public class MOVER : MonoBehaviour {
 		}
 		distance=0f;
 		can_rotate=true;
-		distance=0f;
 		forward=true;
 		acted=false;
 		

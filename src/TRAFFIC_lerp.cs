@@ -18,7 +18,7 @@ public class TRAFFIC_lerp : MonoBehaviour {
 	GameObject player;
 	public GameObject[] traffic_cars_prefabs;
 	int rnd_car;
-	GameObject go;
+	GameObject model;
 	public float rotation_speed;
 	stop_car_traffic stop_script;
 	public GameObject stop_trigger_collider;
@@ -31,12 +31,12 @@ public class TRAFFIC_lerp : MonoBehaviour {
 		// Picks 0..12, so traffic_cars_prefabs needs at least 13 entries.
 		rnd_car=Random.Range(0,13);
 		
-		go=Instantiate(traffic_cars_prefabs[rnd_car],transform.position,transform.rotation,transform) as GameObject;
-		go.gameObject.tag="traffic_car";
+		model=Instantiate(traffic_cars_prefabs[rnd_car],transform.position,transform.rotation,transform);
+		model.gameObject.tag="traffic_car";
 		colided=false;
 		stop_script=stop_trigger_collider.GetComponent<stop_car_traffic>();
 		
-		foreach (Transform t in go.transform)
+		foreach (Transform t in model.transform)
 		{
 			if (t.gameObject.GetComponent<BoxCollider>()!=null && t.gameObject.GetComponent<Rigidbody>()==null)
 			{
@@ -115,10 +115,10 @@ public class TRAFFIC_lerp : MonoBehaviour {
 		// driving.
 		if (Vector3.Distance(player.transform.position,transform.position) > draw_dst)
 		{
-			go.SetActive(false);
+			model.SetActive(false);
 		}else
 		{
-			go.SetActive(true);
+			model.SetActive(true);
 		}
 
 		 yield return new WaitForSeconds(5f);

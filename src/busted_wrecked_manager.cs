@@ -28,7 +28,7 @@ public class busted_wrecked_manager : MonoBehaviour
     public GameObject box;
     busted_col busted_col_script;
     player_auto_gun pag;
-    string str;
+    string ending;
     public Text wrecked_busted_text;
 
     public Image armor_img;
@@ -61,7 +61,7 @@ public class busted_wrecked_manager : MonoBehaviour
 
         if (armor_img.fillAmount <= 0f && !is_busted)
         {
-            str = "Wrecked";
+            ending = "Wrecked";
             is_wrecked = true;
             expl_sound.gameObject.SetActive(true);
             if (!reloaded)
@@ -72,7 +72,7 @@ public class busted_wrecked_manager : MonoBehaviour
 
         if (busted_col_script.i > 400f && !is_wrecked)
         {
-            str = "Busted";
+            ending = "Busted";
             is_busted = true;
             if (!reloaded)
             {
@@ -105,7 +105,7 @@ public class busted_wrecked_manager : MonoBehaviour
                 {
                     rigid.velocity = Vector3.zero;
                     Vector3 forceDirection = (col.transform.position - transform.position).normalized;
-                    rigid.AddForce((forceDirection + new Vector3(0f, 1f, 0f)) * force_apllied_for_others * speed, ForceMode.Impulse);
+                    rigid.AddForce((forceDirection + Vector3.up) * force_apllied_for_others * speed, ForceMode.Impulse);
                 }
             }
         }
@@ -173,7 +173,7 @@ public class busted_wrecked_manager : MonoBehaviour
     void next_game()
     {
         reloaded = true;
-        wrecked_busted_text.text = str;
+        wrecked_busted_text.text = ending;
         veh_nitro_script.enabled = false;
         pag.enabled = false;
         in_game_canvas.gameObject.SetActive(false);

@@ -25,7 +25,7 @@ public bool touched_bymissle;
 	}
 	void OnCollisionEnter (Collision collision) {
 
-	// exploded blocks repeat detonations from further collisions until xx resets it.
+	// exploded blocks repeat detonations from further collisions until clean_up resets it.
 	if(!exploded) {
 		if(collision.gameObject.tag=="Player" ||collision.gameObject.tag == "Police"|| collision.gameObject.tag == "tank")
 		{explode_manager();}
@@ -35,20 +35,19 @@ public bool touched_bymissle;
 void explode_manager()	{
 	exploded=true; touched_bymissle=false;
 
-		// The distance is truncated to whole units. Camera shake and sound happen only within 50
-		// units of the player.
-		int z = (int)Vector3.Distance(transform.position, player.position);
+		// Camera shake and sound happen only within 50 units of the player.
+		float distance = Vector3.Distance(transform.position, player.position);
 		explode();
-	if(z < 50){
+	if(distance < 50){
 	Camera.main.GetComponent<JitterMotion>().enabled = true;
 	
 	ads.Play();}
 	
 
 		 transform.GetChild(0).gameObject.SetActive(true);
-		StartCoroutine(xx());
+		StartCoroutine(clean_up());
 	}
-	IEnumerator xx()
+	IEnumerator clean_up()
 	{
 		yield return new WaitForSeconds(1.5f);
 		// No yield follows, so the rest of this step still runs after the mine is hidden.

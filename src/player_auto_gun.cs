@@ -16,12 +16,12 @@ public class player_auto_gun : MonoBehaviour
     void Start()
 	{
         // At most one shot per 0.1 s, timed in real time so time scale does not change it.
-        fire_cadence = (0.1f);
+        fire_cadence = 0.1f;
         fire_yes = true;
     }
     void LateUpdate()
     {
-        physics();
+        find_targets();
         // Fires only while a police car or tank is within 50 units.
         if (fire_yes && police_list.Count != 0)
         {
@@ -37,7 +37,7 @@ public class player_auto_gun : MonoBehaviour
         fire_yes = true;
     }
 
-    void pool()
+    void fire()
     {  Rigidbody thisProjectile = Instantiate(bullet, transform.position + Vector3.up, Quaternion.Euler(new Vector3(0, 90f, 90f)));
         if (near_tr != null)
         {
@@ -66,20 +66,20 @@ public class player_auto_gun : MonoBehaviour
             }
         }
         direction = near_tr.position- transform.position;
-        pool();
+        fire();
     }
 
-    void physics()
+    void find_targets()
     {
 
         police_list.Clear();
         near_tr = null;
         Collider[] hit = Physics.OverlapSphere(transform.position, 50);
-        foreach (var x in hit)
+        foreach (var col in hit)
         {
-            if (x.gameObject.tag == "Police" || x.gameObject.tag == "tank")
+            if (col.gameObject.tag == "Police" || col.gameObject.tag == "tank")
             {
-                police_list.Add(x.transform);
+                police_list.Add(col.transform);
 
             }
         }
