@@ -56,7 +56,6 @@ public class Air_STRIKE : MonoBehaviour {
         ad_src.Stop ();
        explosion_effect.SetActive (false);
        scope.gameObject.SetActive (false);
-       explosion_effect.SetActive (false);                            
         for (int i = 0; i < explosion_effect.transform.childCount; i++) {
            explosion_effect.transform.GetChild (i).gameObject.SetActive (false); 
         }
@@ -66,7 +65,7 @@ public class Air_STRIKE : MonoBehaviour {
     void ground_effect () {
         // The scorch mark is parented two levels up, so it stays visible after this object
         // deactivates itself.
-        GameObject g=Instantiate(ground_texture,scope.position-Vector3.up*2f,ground_texture.transform.rotation,transform.parent.parent) as GameObject;
+        GameObject g=Instantiate(ground_texture,scope.position-Vector3.up*2f,ground_texture.transform.rotation,transform.parent.parent);
         g.transform.localScale = new Vector3 (6f, 6f, 1f);
         // The int overload of Random.Range excludes the upper bound, so this yields 0 to 4.
         int rnd = Random.Range (0, 5);

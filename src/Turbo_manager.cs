@@ -138,13 +138,13 @@ public class Turbo_manager : MonoBehaviour {
         {
             vitesse=6;
         }
-        car_vitesse_text.text=vitesse.ToString("0") + "";
+        car_vitesse_text.text=vitesse.ToString("0");
     
       
       // Speed is updated after the gear, so the gear uses last frame's speed. m/s × 3.6 is km/h,
       // so 10 m/s shows 36.
       car_speed=(int)(rb.velocity.magnitude*3.6f);
-      speed_text.text=car_speed.ToString("00") + "";
+      speed_text.text=car_speed.ToString("00");
     }
     void nitro_calcul () {
         if (is_drifting && turbo_on==false)

@@ -35,7 +35,7 @@ static int bonus_trans=200;
         }
         total_game_money = current_money;
         // Shows this game's running amount zero-padded to eight digits.
-        if (money_text != null) { money_text.text = "" + current_money.ToString("00000000") + " $"; }
+        if (money_text != null) { money_text.text = current_money.ToString("00000000") + " $"; }
 
     }
 
